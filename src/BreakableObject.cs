@@ -1,0 +1,55 @@
+using UnityEngine;
+
+/// <summary>
+/// Break copies this body's velocities onto the pieces, so a Rigidbody must exist.
+/// </summary>
+[RequireComponent(typeof(Rigidbody))]
+public class BreakableObject : MonoBehaviour
+{
+    [SerializeField] private float breakForce;
+    [SerializeField] private GameObject brokenObject;
+
+    [SerializeField] private int pointForBreak = 1000;
+    [SerializeField]  private string  comments_tag;
+    Rigidbody rigidbody;
+
+    void Awake()
+    {
+        rigidbody = GetComponent<Rigidbody>();
+    }
+
+    public void Break()
+    {
+        GameObject tmp = Instantiate(brokenObject, transform.position, transform.rotation);
+        for (int i = 0; i < tmp.transform.childCount; i++)
+        {
+            Rigidbody rb = tmp.transform.GetChild(i).GetComponent<Rigidbody>();
+            // Each child of the broken prefab needs its own Rigidbody, and it inherits the motion
+            // so the pieces keep flying.
+            rb.velocity = rigidbody.velocity;
+            rb.angularVelocity = rigidbody.angularVelocity;
+        }
+
+        // Destroy takes effect at the end of the frame, so ApplyPoints below still runs.
+        Destroy(gameObject);
+        ApplyPoints();
+    }
+    private void ApplyPoints()
+    {
+        GameController.main_controller.AddPoints(pointForBreak);
+        GameController.main_controller.pushTag(comments_tag);
+    }
+
+    private void OnCollisionEnter(Collision col)
+    {
+        // Impulse divided by the physics step gives force. For example, 5 N·s over 0.02 s is 250,
+        // compared against breakForce.
+        Vector3 Impulse = col.impulse / Time.fixedDeltaTime;
+        if (Impulse.magnitude >= breakForce)
+        {
+            Debug.Log(Impulse.magnitude);
+            Debug.Log("break");
+            Break();
+        }
+    }
+}
