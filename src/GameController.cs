@@ -63,9 +63,7 @@ public class GameController : MonoBehaviour
 
         Quaternion current_direction = Quaternion.LookRotation(direction.normalized);
 
-        // The blend factor uses total game time, so after 1/camera_speed seconds it reaches 1 and
-        // the camera snaps to the player each frame.
-        main_camera_object.transform.rotation = Quaternion.Lerp(main_camera_object.transform.rotation, current_direction, camera_speed * Time.time);
+        main_camera_object.transform.rotation = Quaternion.Lerp(main_camera_object.transform.rotation, current_direction, camera_speed * Time.deltaTime);
     }
 
     void UpdatePlayerDirection(Vector3 direction)
