@@ -13,7 +13,7 @@ public class InputTest : MonoBehaviour
     void Move(InputAction.CallbackContext ctx)
     {
         var input = ctx.ReadValue<Vector2>();
-        // MoveInput is never assigned, so it stays Vector2.zero.
+        MoveInput = input;
         Debug.Log($"move {input}");
 
     }
