@@ -12,6 +12,7 @@ public class BreakableObject : MonoBehaviour
     [SerializeField] private int pointForBreak = 1000;
     [SerializeField]  private string  comments_tag;
     Rigidbody rigidbody;
+    bool broken;
 
     void Awake()
     {
@@ -20,6 +21,7 @@ public class BreakableObject : MonoBehaviour
 
     public void Break()
     {
+        broken = true;
         GameObject tmp = Instantiate(brokenObject, transform.position, transform.rotation);
         for (int i = 0; i < tmp.transform.childCount; i++)
         {
@@ -45,7 +47,7 @@ public class BreakableObject : MonoBehaviour
         // Impulse divided by the physics step gives force. For example, 5 N·s over 0.02 s is 250,
         // compared against breakForce.
         Vector3 Impulse = col.impulse / Time.fixedDeltaTime;
-        if (Impulse.magnitude >= breakForce)
+        if (!broken && Impulse.magnitude >= breakForce)
         {
             Debug.Log(Impulse.magnitude);
             Debug.Log("break");

@@ -59,7 +59,8 @@ public class JobTests : Room
         Engine.Frame(0.02f);
         vase.SendMessage("OnCollisionEnter", new Collision { impulse = new Vector3(0, 3.9f, 0) });
         Assert.Equal(0, game.score);
-        vase.SendMessage("OnCollisionEnter", new Collision { impulse = new Vector3(0, 4, 0) });
+        for (int hit = 0; hit < 2; hit++)
+            vase.SendMessage("OnCollisionEnter", new Collision { impulse = new Vector3(0, 4, 0) });
         Assert.True(vase);
         Engine.Frame(0.02f);
         Assert.False(vase);
