@@ -83,7 +83,7 @@ public class GameController : MonoBehaviour
         }
     }
 
-    void RadomizeScore()
+    void RandomizeScore()
     {
         targetTime -= Time.deltaTime;
 
@@ -111,7 +111,7 @@ public class GameController : MonoBehaviour
     }
     private void MainState()
     {
-        RadomizeScore();
+        RandomizeScore();
         UpdateScore();
     }
 
@@ -128,7 +128,7 @@ public class GameController : MonoBehaviour
     public void pushTag(string tag)
     {
         // Truncates toward zero, e.g. score 250 with scale 0.01 pushes 2.
-        int amountToPush = (int)((float)score * score_comment_amount_scale);
+        int amountToPush = (int)(score * score_comment_amount_scale);
 
         comments_system_object.pushTag(tag, amountToPush);
     }
