@@ -22,10 +22,10 @@ public class BreakableObject : MonoBehaviour
     public void Break()
     {
         broken = true;
-        GameObject tmp = Instantiate(brokenObject, transform.position, transform.rotation);
-        for (int i = 0; i < tmp.transform.childCount; i++)
+        GameObject brokenCopy = Instantiate(brokenObject, transform.position, transform.rotation);
+        for (int i = 0; i < brokenCopy.transform.childCount; i++)
         {
-            Rigidbody rb = tmp.transform.GetChild(i).GetComponent<Rigidbody>();
+            Rigidbody rb = brokenCopy.transform.GetChild(i).GetComponent<Rigidbody>();
             // Each child of the broken prefab needs its own Rigidbody, and it inherits the motion
             // so the pieces keep flying.
             rb.velocity = rigidbody.velocity;
@@ -46,10 +46,10 @@ public class BreakableObject : MonoBehaviour
     {
         // Impulse divided by the physics step gives force. For example, 5 N·s over 0.02 s is 250,
         // compared against breakForce.
-        Vector3 Impulse = col.impulse / Time.fixedDeltaTime;
-        if (!broken && Impulse.magnitude >= breakForce)
+        Vector3 force = col.impulse / Time.fixedDeltaTime;
+        if (!broken && force.magnitude >= breakForce)
         {
-            Debug.Log(Impulse.magnitude);
+            Debug.Log(force.magnitude);
             Debug.Log("break");
             Break();
         }
